@@ -197,7 +197,7 @@ namespace mobileInfo
 
                 // uptime
                 TimeSpan uptime = TimeSpan.FromMilliseconds((double)System.Environment.TickCount);
-                deviceData_uptime.Text                  = String.Format(LangResources.PanoramaItem_Device_UpTimeResults, uptime.Days, uptime.Hours, uptime.Minutes, uptime.Seconds);
+                deviceData_uptime.Text                  = String.Format(LangResources.PanoramaItem_Device_UpTimeResults, uptime.Days, uptime.Hours, uptime.Minutes, uptime.Seconds, uptime.Milliseconds);
 
                 // power source
                 deviceData_PowerSource.Text             = DeviceStatus.PowerSource.ToString();
