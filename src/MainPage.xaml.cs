@@ -192,8 +192,8 @@ namespace mobileInfo
                 var freeMemory = totalMemory - currentMemory;
                 // 1048576 = 1024 × 1024 bytes per MB. For example, 536870912 bytes formats as
                 // "536,870,912" and "512". The "#,###" patterns print nothing for a zero value.
-                deviceData_DeviceTotalMemory.Text = String.Format(LangResources.PanoramaItem_Device_MemoryBytes, totalMemory.ToString("#,###,###")) + " (" + String.Format(LangResources.PanoramaItem_Device_MemoryMb, (totalMemory / 1048576).ToString("#,###.###")) + ")";
-                deviceData_DeviceFreeMemory.Text = String.Format(LangResources.PanoramaItem_Device_MemoryBytes, freeMemory.ToString("#,###,###")) + " (" + String.Format(LangResources.PanoramaItem_Device_MemoryMb, (freeMemory / 1048576).ToString("#,###.###")) + ")";
+                deviceData_DeviceTotalMemory.Text = totalMemory.ToString("#,###,###") + " " + LangResources.PanoramaItem_Device_MemoryBytes + " (" + (totalMemory / 1048576).ToString("#,###.###") + " " + LangResources.PanoramaItem_Device_MemoryMb + ")";
+                deviceData_DeviceFreeMemory.Text = freeMemory.ToString("#,###,###") + " " + LangResources.PanoramaItem_Device_MemoryBytes + " (" + (freeMemory / 1048576).ToString("#,###.###") + " " + LangResources.PanoramaItem_Device_MemoryMb + ")";
 
                 // uptime
                 TimeSpan uptime = TimeSpan.FromMilliseconds((double)System.Environment.TickCount);

@@ -13,6 +13,7 @@ using System.Windows.Media;
 using System.Windows.Shapes;
 using Microsoft.Phone.Controls;
 using Microsoft.Phone.Controls.Maps;
+using Microsoft.Phone.Info;
 
 namespace PhoneHost
 {
@@ -50,7 +51,20 @@ namespace PhoneHost
             switch (words[0])
             {
                 case "set":
-                    Set(words.Length > 1 ? words[1] : "", words.Length > 2 ? rest.Substring(words[1].Length).Trim() : null);
+                    Set(words.Length > 1 ? words[1] : "", words.Length > 2 ? line.Split(' ', 3, StringSplitOptions.RemoveEmptyEntries)[2].Trim() : null);
+                    break;
+                case "extended":
+                    if (words.Length < 4 || (words[1] != "device" && words[1] != "user")) throw new ScriptException("extended takes device|user KEY VALUE");
+                    string value = line.Split(' ', 4, StringSplitOptions.RemoveEmptyEntries)[3].Trim();
+                    try
+                    {
+                        if (words[1] == "device") DeviceExtendedProperties.values[words[2]] = Convert.FromBase64String(value);
+                        else UserExtendedProperties.values[words[2]] = value;
+                    }
+                    catch (FormatException)
+                    {
+                        throw new ScriptException("not base64: " + value);
+                    }
                     break;
                 case "start":
                     new mobileInfo.App();
