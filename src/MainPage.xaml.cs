@@ -1291,22 +1291,22 @@ namespace mobileInfo
                 // active song
                 if (MediaPlayer.Queue.ActiveSongIndex > -1)
                 {
-                    // The index is shown as stored, counting from zero. For example, the first of
-                    // 12 songs shows "0 of 12".
-                    mediaData_activeSong.Text = MediaPlayer.Queue.ActiveSong + " (" + MediaPlayer.Queue.ActiveSongIndex + " of " + MediaPlayer.Queue.Count + ")";
+                    // The index counts from zero and is shown counting from one. For example, the
+                    // first of 12 songs shows "1 of 12".
+                    mediaData_activeSong.Text = MediaPlayer.Queue.ActiveSong + " (" + (MediaPlayer.Queue.ActiveSongIndex + 1) + " of " + MediaPlayer.Queue.Count + ")";
 
                     // songData
                     TimeSpan? playPosition = MediaPlayer.PlayPosition;
                     // The position is shown without zero padding. For example, 1 minute 5 seconds
                     // shows as "0:1:5".
                     mediaData_songData.Text = playPosition.Value.Hours.ToString() + ":" + playPosition.Value.Minutes.ToString() + ":" + playPosition.Value.Seconds.ToString();
-                    mediaData_songData.Text += MediaPlayer.IsRepeating ? LangResources.PanoramaItem_Media_MediaPlayer_repeated : "";
-                    mediaData_songData.Text += MediaPlayer.IsShuffled ? LangResources.PanoramaItem_Media_MediaPlayer_suffled : "";
+                    mediaData_songData.Text += MediaPlayer.IsRepeating ? String.Format(LangResources.PanoramaItem_Media_MediaPlayer_repeated, LangResources.Application_Yes) : "";
+                    mediaData_songData.Text += MediaPlayer.IsShuffled ? String.Format(LangResources.PanoramaItem_Media_MediaPlayer_suffled, LangResources.Application_Yes) : "";
                 }
 
                 // restData
-                mediaData_restData.Text = LangResources.PanoramaItem_Media_MediaPlayer_Volume + MediaPlayer.Volume.ToString("#.##");
-                mediaData_restData.Text += MediaPlayer.IsMuted ? LangResources.PanoramaItem_Media_MediaPlayer_Volume_mute : "";
+                mediaData_restData.Text = String.Format(LangResources.PanoramaItem_Media_MediaPlayer_Volume, MediaPlayer.Volume.ToString("#.##"));
+                mediaData_restData.Text += MediaPlayer.IsMuted ? String.Format(LangResources.PanoramaItem_Media_MediaPlayer_Volume_mute, LangResources.Application_Yes) : "";
                 
                 // radio / mod
                 mediaData_FMpower.Text = FMRadio.Instance.PowerMode == RadioPowerMode.Off ? LangResources.PanoramaItem_Media_Radio_Off : LangResources.PanoramaItem_Media_Radio_On;

@@ -14,6 +14,7 @@ using System.Windows.Shapes;
 using Microsoft.Phone.Controls;
 using Microsoft.Phone.Controls.Maps;
 using Microsoft.Phone.Info;
+using Microsoft.Xna.Framework.Media;
 
 namespace PhoneHost
 {
@@ -66,6 +67,17 @@ namespace PhoneHost
                         throw new ScriptException("not base64: " + value);
                     }
                     break;
+                case "song":
+                    string[] song = Fields(rest, 4, "song TITLE|ALBUM|ARTIST|GENRE");
+                    MediaLibrary.songs.Add(new Song(song[0], song[1], song[2], song[3]));
+                    break;
+                case "playlist":
+                    MediaLibrary.playlists.Add(Fields(rest, 1, "playlist NAME")[0]);
+                    break;
+                case "picture":
+                    string[] picture = Fields(rest, 2, "picture ALBUM|NAME");
+                    MediaLibrary.pictures.Add(new Picture(picture[0], picture[1]));
+                    break;
                 case "start":
                     new mobileInfo.App();
                     break;
@@ -92,6 +104,13 @@ namespace PhoneHost
         {
             if (Application.Current == null) throw new ScriptException("the app is not started");
             return (FrameworkElement)((ContentControl)Application.Current.RootVisual).Content;
+        }
+
+        static string[] Fields(string text, int count, string usage)
+        {
+            string[] fields = text.Split('|');
+            if (fields.Length != count || text.Length == 0) throw new ScriptException("the command takes " + usage);
+            return fields;
         }
 
         static double Number(string text)
