@@ -242,6 +242,7 @@ namespace mobileInfo
 
                 // toggle the timer
                 dtNeworkData_ButtonClicked.Start();
+                dtNeworkData.Start();
             }
 
             /// <summary>
