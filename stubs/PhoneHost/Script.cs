@@ -95,6 +95,15 @@ namespace PhoneHost
                     FrameworkElement page = Page();
                     Print(page, page.names.ToDictionary(n => n.Value, n => n.Key), rest.Length > 0 ? rest : null);
                     break;
+                case "gps-status":
+                    GeoPositionStatus status;
+                    if (!Enum.TryParse(rest, out status) || !Enum.IsDefined(status)) throw new ScriptException("gps-status takes Disabled|Initializing|NoData|Ready");
+                    GeoCoordinateWatcher.ReportStatus(status);
+                    break;
+                case "gps":
+                    double[] position = Numbers(words, 7, "gps LAT LON ALT COURSE SPEED HACC VACC");
+                    GeoCoordinateWatcher.ReportPosition(new GeoCoordinate { Latitude = position[0], Longitude = position[1], Altitude = position[2], Course = position[3], Speed = position[4], HorizontalAccuracy = position[5], VerticalAccuracy = position[6] });
+                    break;
                 default:
                     throw new ScriptException("unknown command " + words[0]);
             }
@@ -111,6 +120,12 @@ namespace PhoneHost
             string[] fields = text.Split('|');
             if (fields.Length != count || text.Length == 0) throw new ScriptException("the command takes " + usage);
             return fields;
+        }
+
+        static double[] Numbers(string[] words, int count, string usage)
+        {
+            if (words.Length != count + 1) throw new ScriptException("the command takes " + usage);
+            return words.Skip(1).Select(Number).ToArray();
         }
 
         static double Number(string text)
