@@ -13,7 +13,9 @@ using System.Windows.Media;
 using System.Windows.Shapes;
 using Microsoft.Phone.Controls;
 using Microsoft.Phone.Controls.Maps;
+using Microsoft.Devices.Sensors;
 using Microsoft.Phone.Info;
+using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Media;
 
 namespace PhoneHost
@@ -29,6 +31,11 @@ namespace PhoneHost
     public class Script
     {
         readonly TextWriter output;
+
+        /// <summary>
+        /// When the app started: a gyroscope reading's stamp counts from it.
+        /// </summary>
+        DateTimeOffset started;
 
         public Script(TextWriter output)
         {
@@ -79,6 +86,7 @@ namespace PhoneHost
                     MediaLibrary.pictures.Add(new Picture(picture[0], picture[1]));
                     break;
                 case "start":
+                    started = DateTimeOffset.Now;
                     new mobileInfo.App();
                     break;
                 case "tap":
@@ -104,6 +112,21 @@ namespace PhoneHost
                     double[] position = Numbers(words, 7, "gps LAT LON ALT COURSE SPEED HACC VACC");
                     GeoCoordinateWatcher.ReportPosition(new GeoCoordinate { Latitude = position[0], Longitude = position[1], Altitude = position[2], Course = position[3], Speed = position[4], HorizontalAccuracy = position[5], VerticalAccuracy = position[6] });
                     break;
+                case "accelerometer":
+                    double[] acceleration = Numbers(words, 3, "accelerometer X Y Z");
+                    Accelerometer.Report(new AccelerometerReading { Timestamp = DateTimeOffset.Now, Acceleration = Vector(acceleration, 0) });
+                    break;
+                case "compass":
+                    double[] heading = Numbers(words, 6, "compass TRUE MAGNETIC ACCURACY X Y Z");
+                    Compass.Report(new CompassReading { Timestamp = DateTimeOffset.Now, TrueHeading = heading[0], MagneticHeading = heading[1], HeadingAccuracy = heading[2], MagnetometerReading = Vector(heading, 3) });
+                    break;
+                case "calibrate":
+                    Compass.RaiseCalibrate();
+                    break;
+                case "gyroscope":
+                    double[] rotation = Numbers(words, words.Length == 5 ? 4 : 3, "gyroscope X Y Z [MS]");
+                    Gyroscope.Report(new GyroscopeReading { Timestamp = rotation.Length == 4 ? started.AddMilliseconds(rotation[3]) : DateTimeOffset.Now, RotationRate = Vector(rotation, 0) });
+                    break;
                 default:
                     throw new ScriptException("unknown command " + words[0]);
             }
@@ -126,6 +149,11 @@ namespace PhoneHost
         {
             if (words.Length != count + 1) throw new ScriptException("the command takes " + usage);
             return words.Skip(1).Select(Number).ToArray();
+        }
+
+        static Vector3 Vector(double[] numbers, int first)
+        {
+            return new Vector3((float)numbers[first], (float)numbers[first + 1], (float)numbers[first + 2]);
         }
 
         static double Number(string text)
