@@ -13,6 +13,7 @@ using System.Windows.Media;
 using System.Windows.Shapes;
 using Microsoft.Phone.Controls;
 using Microsoft.Phone.Controls.Maps;
+using Microsoft.Devices;
 using Microsoft.Devices.Sensors;
 using Microsoft.Phone.Info;
 using Microsoft.Xna.Framework;
@@ -84,6 +85,10 @@ namespace PhoneHost
                 case "picture":
                     string[] picture = Fields(rest, 2, "picture ALBUM|NAME");
                     MediaLibrary.pictures.Add(new Picture(picture[0], picture[1]));
+                    break;
+                case "resolution":
+                    double[] size = Numbers(words, 2, "resolution WIDTH HEIGHT");
+                    PhotoCamera.resolutions.Add(new Size(size[0], size[1]));
                     break;
                 case "start":
                     started = DateTimeOffset.Now;
