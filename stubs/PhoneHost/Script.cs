@@ -84,7 +84,7 @@ namespace PhoneHost
                     break;
                 case "picture":
                     string[] picture = Fields(rest, 2, "picture ALBUM|NAME");
-                    MediaLibrary.pictures.Add(new Picture(picture[0], picture[1]));
+                    MediaLibrary.pictures.Add(new Picture(picture[0]));
                     break;
                 case "resolution":
                     double[] size = Numbers(words, 2, "resolution WIDTH HEIGHT");
@@ -119,11 +119,11 @@ namespace PhoneHost
                     break;
                 case "accelerometer":
                     double[] acceleration = Numbers(words, 3, "accelerometer X Y Z");
-                    Accelerometer.Report(new AccelerometerReading { Timestamp = DateTimeOffset.Now, Acceleration = Vector(acceleration, 0) });
+                    Accelerometer.Report(new AccelerometerReading { Acceleration = Vector(acceleration, 0) });
                     break;
                 case "compass":
                     double[] heading = Numbers(words, 6, "compass TRUE MAGNETIC ACCURACY X Y Z");
-                    Compass.Report(new CompassReading { Timestamp = DateTimeOffset.Now, TrueHeading = heading[0], MagneticHeading = heading[1], HeadingAccuracy = heading[2], MagnetometerReading = Vector(heading, 3) });
+                    Compass.Report(new CompassReading { TrueHeading = heading[0], MagneticHeading = heading[1], HeadingAccuracy = heading[2], MagnetometerReading = Vector(heading, 3) });
                     break;
                 case "calibrate":
                     Compass.RaiseCalibrate();

@@ -92,13 +92,11 @@ namespace Microsoft.Devices.Sensors
 
     public struct AccelerometerReading
     {
-        public DateTimeOffset Timestamp { get; set; }
         public Vector3 Acceleration { get; set; }
     }
 
     public struct CompassReading
     {
-        public DateTimeOffset Timestamp { get; set; }
         public double TrueHeading { get; set; }
         public double MagneticHeading { get; set; }
         public double HeadingAccuracy { get; set; }

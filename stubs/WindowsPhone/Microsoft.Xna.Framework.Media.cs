@@ -31,13 +31,11 @@ namespace Microsoft.Xna.Framework.Media
 
     public sealed class Picture
     {
-        public Picture(string album, string name)
+        public Picture(string album)
         {
             Album = album;
-            Name = name;
         }
 
-        public string Name { get; private set; }
         internal string Album { get; private set; }
     }
 

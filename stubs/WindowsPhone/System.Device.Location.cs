@@ -31,7 +31,6 @@ namespace System.Device.Location
 
     public class GeoPosition<T>
     {
-        public DateTimeOffset Timestamp { get; set; }
         public T Location { get; set; }
     }
 
@@ -91,7 +90,7 @@ namespace System.Device.Location
         {
             foreach (GeoCoordinateWatcher watcher in started.ToList())
             {
-                if (watcher.PositionChanged != null) watcher.PositionChanged(watcher, new GeoPositionChangedEventArgs<GeoCoordinate>(new GeoPosition<GeoCoordinate> { Timestamp = DateTimeOffset.Now, Location = location }));
+                if (watcher.PositionChanged != null) watcher.PositionChanged(watcher, new GeoPositionChangedEventArgs<GeoCoordinate>(new GeoPosition<GeoCoordinate> { Location = location }));
             }
         }
     }
