@@ -715,10 +715,10 @@ namespace mobileInfo
                 if (dtCompassData_ButtonCommand == _dtCompassData_ButtonCommand.Stop)
                 {
                     dtCompassData_ButtonCommand = _dtCompassData_ButtonCommand.Stopped;
-                    // Both the compass and its helper accelerometer are stopped. The overlay flag
-                    // keeps its value.
+                    // Both the compass and its helper accelerometer are stopped. The helper exists
+                    // only once a start has succeeded. The overlay flag keeps its value.
                     compass.Stop();
-                    compass_accelerometer.Stop();
+                    if (compass_accelerometer != null) compass_accelerometer.Stop();
                     compassData_status.Text = LangResources.PanoramaItem_Compass_Stopped;
                 }
             }

@@ -69,6 +69,17 @@ namespace Microsoft.Devices.Sensors
 
         public static bool IsSupported { get; set; }
 
+        /// <summary>
+        /// Whether the compass refuses to start, as a phone's does when its sensor can't be had.
+        /// </summary>
+        public static bool Fails { get; set; }
+
+        public new void Start()
+        {
+            if (Fails) throw new InvalidOperationException();
+            base.Start();
+        }
+
         public event EventHandler<CalibrationEventArgs> Calibrate;
 
         internal static void RaiseCalibrate()

@@ -23,6 +23,18 @@ namespace mobileInfo.Tests
         }
 
         [Fact]
+        public void CompassThatFailsToStartCanBeStopped()
+        {
+            string screen = Phone.Run(
+                "set Compass.Fails true\nstart\nwait 300\ntap buttonToggleCompass\nwait 300\nshow compass\n" +
+                "tap buttonToggleCompass\nwait 300\nshow compass");
+            string[] shows = screen.Split("== compass ==");
+
+            Assert.Contains("buttonToggleCompass: [Stop]\ncompassData_status: Unable to start\n", shows[1]);
+            Assert.Contains("buttonToggleCompass: [Button]\ncompassData_status: Stopped\n", shows[2]);
+        }
+
+        [Fact]
         public void CalibrationOverlayTakesTheReadingsUntilDone()
         {
             string screen = Phone.Run(
