@@ -1064,6 +1064,8 @@ namespace mobileInfo
                         gyroscope.TimeBetweenUpdates = TimeSpan.FromMilliseconds(20);
                         gyroscope.CurrentValueChanged += new EventHandler<SensorReadingEventArgs<GyroscopeReading>>(gyroscope_CurrentValueChanged);
                     }
+                    // A reading after a restart must not be integrated over the stopped interval.
+                    gyroscope_lastUpdateTime = DateTimeOffset.MinValue;
                     try
                     {
                         gyroscopeData_status.Text = LangResources.PanoramaItem_Gyroscope_Status_Starting;
@@ -1095,9 +1097,10 @@ namespace mobileInfo
                     return;
                 }
 
-                // The first valid reading only records its timestamp, because there is no earlier
-                // reading to measure an interval from. Integration starts with the second reading.
-                // Until then the cumulative rotation stays at zero and nothing on screen changes.
+                // The first valid reading after each start only records its timestamp, because
+                // there is no earlier reading to measure an interval from. Integration starts with
+                // the second reading. Until then the cumulative rotation keeps its value and
+                // nothing on screen changes.
                 if (gyroscope_lastUpdateTime.Equals(DateTimeOffset.MinValue))
                 {
                     gyroscope_lastUpdateTime = e.SensorReading.Timestamp;

@@ -69,7 +69,7 @@ namespace mobileInfo.Tests
             string screen = Phone.Run(
                 "start\nwait 300\ntap buttonToggleGyroscope\nwait 300\ngyroscope 0 0 1 1000\nwait 100\nshow gyroscope\n" +
                 "gyroscope 0 0 1 1500\nwait 100\nshow gyroscope\ntap buttonToggleGyroscope\nwait 300\nshow gyroscope\n" +
-                "tap buttonToggleGyroscope\nwait 300\ngyroscope 0 0 1 2000\nwait 100\nshow gyroscope");
+                "tap buttonToggleGyroscope\nwait 300\ngyroscope 0 0 1 61500\ngyroscope 0 0 1 61600\nwait 100\nshow gyroscope");
             string[] shows = screen.Split("== gyroscope ==");
 
             Assert.Contains("gyroscopeData_status: Starting\ngyroscopeData_currentX: \n", shows[1]);
@@ -79,7 +79,8 @@ namespace mobileInfo.Tests
                 "gyroscopeData_cumulativeX: 0.00\ngyroscopeData_cumulativeY: 0.00\ngyroscopeData_cumulativeZ: 28.65\n" +
                 "gyroscopeData_cumulativeXLine: 200,100 -> 200,0\ngyroscopeData_cumulativeYLine: 200,100 -> 200,0\ngyroscopeData_cumulativeZLine: 200,100 -> 152.06,12.24\n", shows[2]);
             Assert.Contains("buttonToggleGyroscope: [Button]\ngyroscopeData_status: Stopped\n", shows[3]);
-            Assert.Contains("gyroscopeData_cumulativeZ: 57.30\n", shows[4]);
+            // The minute while stopped is not summed: only the 100 ms after the restart.
+            Assert.Contains("gyroscopeData_cumulativeZ: 34.38\n", shows[4]);
         }
 
         [Fact]
