@@ -135,19 +135,19 @@ namespace mobileInfo
                 DispatcherTimer dtDevice = new DispatcherTimer();
                 // Each panel is first filled on a dispatcher tick after loading, not inside Loaded
                 // itself. The timers are local and each one stops itself in its first tick.
-                dtDevice.Interval = TimeSpan.FromMilliseconds((double)Constants.Timers_GenericButtonTappedMS);
+                dtDevice.Interval = TimeSpan.FromMilliseconds(Constants.Timers_GenericButtonTappedMS);
                 dtDevice.Tick += new EventHandler(dtDevice_Tick);
                 dtDevice.Start();
 
                 // Culture - onload
                 DispatcherTimer dtCulture = new DispatcherTimer();
-                dtCulture.Interval = TimeSpan.FromMilliseconds((double)Constants.Timers_GenericButtonTappedMS);
+                dtCulture.Interval = TimeSpan.FromMilliseconds(Constants.Timers_GenericButtonTappedMS);
                 dtCulture.Tick += new EventHandler(dtCulture_Tick);
                 dtCulture.Start();
 
                 // Media - onload
                 DispatcherTimer dtMedia = new DispatcherTimer();
-                dtMedia.Interval = TimeSpan.FromMilliseconds((double)Constants.Timers_GenericButtonTappedMS);
+                dtMedia.Interval = TimeSpan.FromMilliseconds(Constants.Timers_GenericButtonTappedMS);
                 dtMedia.Tick += new EventHandler(dtMedia_Tick);
                 dtMedia.Start();
             }
@@ -196,7 +196,7 @@ namespace mobileInfo
                 deviceData_DeviceFreeMemory.Text = freeMemory.ToString("#,###,###") + " " + LangResources.PanoramaItem_Device_MemoryBytes + " (" + (freeMemory / 1048576).ToString("#,###.###") + " " + LangResources.PanoramaItem_Device_MemoryMb + ")";
 
                 // uptime
-                TimeSpan uptime = TimeSpan.FromMilliseconds((double)System.Environment.TickCount);
+                TimeSpan uptime = TimeSpan.FromMilliseconds(System.Environment.TickCount);
                 deviceData_uptime.Text                  = String.Format(LangResources.PanoramaItem_Device_UpTimeResults, uptime.Days, uptime.Hours, uptime.Minutes, uptime.Seconds, uptime.Milliseconds);
 
                 // power source
@@ -229,9 +229,9 @@ namespace mobileInfo
                 if (dtNeworkData_ButtonClicked.Interval != null) dtNeworkData_ButtonClicked.Tick += new EventHandler(dtNeworkData_Tick);
                 // The tap handler only shows placeholder text and disables the button. The actual
                 // fetch runs in the tick after this delay, once the handler has returned.
-                dtNeworkData_ButtonClicked.Interval = TimeSpan.FromMilliseconds((double) Constants.Timers_GenericButtonTappedMS);
+                dtNeworkData_ButtonClicked.Interval = TimeSpan.FromMilliseconds(Constants.Timers_GenericButtonTappedMS);
                 if (dtNeworkData.Interval != null) dtNeworkData.Tick += new EventHandler(dtNeworkData_Tick);
-                dtNeworkData.Interval = TimeSpan.FromMilliseconds((double) Constants.Timers_NetworkMS);
+                dtNeworkData.Interval = TimeSpan.FromMilliseconds(Constants.Timers_NetworkMS);
                 // Every field except the timestamp shows the fetching text. The empty timestamp
                 // clears the old one.
                 network_displayData(LangResources.Application_Fetching, LangResources.Application_Fetching, LangResources.Application_Fetching, LangResources.Application_Fetching, LangResources.Application_Fetching, "");
@@ -359,7 +359,7 @@ namespace mobileInfo
     
                 // Device - on tap
                 DispatcherTimer dtDevice = new DispatcherTimer();
-                dtDevice.Interval = TimeSpan.FromMilliseconds((double)Constants.Timers_GenericButtonTappedMS);
+                dtDevice.Interval = TimeSpan.FromMilliseconds(Constants.Timers_GenericButtonTappedMS);
                 dtDevice.Tick += new EventHandler(dtDevice_Tick);
                 dtDevice.Start();
             }
@@ -452,7 +452,7 @@ namespace mobileInfo
 
                 // defining the timer
                 if (dtGpsData_ButtonClicked.Interval != null) dtGpsData_ButtonClicked.Tick += new EventHandler(dtGPSData_Tick);
-                dtGpsData_ButtonClicked.Interval = TimeSpan.FromMilliseconds((double)Constants.Timers_GenericButtonTappedMS);
+                dtGpsData_ButtonClicked.Interval = TimeSpan.FromMilliseconds(Constants.Timers_GenericButtonTappedMS);
 
                 // if tag == 0 - the gps is not running, so we start it
                 if ((string)((Button)sender).Tag == "0")
@@ -645,7 +645,7 @@ namespace mobileInfo
 
                 // defining the timer
                 if (dtCompassData_ButtonClicked.Interval != null) dtCompassData_ButtonClicked.Tick += new EventHandler(dtCompass_Tick);
-                dtCompassData_ButtonClicked.Interval = TimeSpan.FromMilliseconds((double)Constants.Timers_GenericButtonTappedMS);
+                dtCompassData_ButtonClicked.Interval = TimeSpan.FromMilliseconds(Constants.Timers_GenericButtonTappedMS);
 
                 // if tag == 0 - the compass is not running, so we start it
                 if ((string)((Button)sender).Tag == "0")
@@ -802,16 +802,16 @@ namespace mobileInfo
 
                             // heading vis
                             // the length of the lines in the visualization
-                            double visLineLength = (double)(this.headingGrid.ActualWidth / 2);
-                            double visLineLengthHalf = (double)(this.headingGrid.ActualHeight / 2);
+                            double visLineLength = this.headingGrid.ActualWidth / 2;
+                            double visLineLengthHalf = this.headingGrid.ActualHeight / 2;
                             // The heading grid is 200×200, so the centre and radius are both 100.
                             // Heading 0 gives (100, 0), straight up. Heading 90 gives X2 = 100 −
                             // 100·sin 90° = 0 and Y2 = 100, so the needle points left. The same
                             // formula is used for the true heading line.
-                            this.magneticLine.X2 = visLineLength - visLineLengthHalf * Math.Sin((double)MathHelper.ToRadians((float)magneticHeading));
-                            this.magneticLine.Y2 = visLineLengthHalf - visLineLengthHalf * Math.Cos((double)MathHelper.ToRadians((float)magneticHeading));
-                            this.trueLine.X2 = visLineLength - visLineLengthHalf * Math.Sin((double)MathHelper.ToRadians((float)trueHeading));
-                            this.trueLine.Y2 = visLineLengthHalf - visLineLengthHalf * Math.Cos((double)MathHelper.ToRadians((float)trueHeading));
+                            this.magneticLine.X2 = visLineLength - visLineLengthHalf * Math.Sin(MathHelper.ToRadians((float)magneticHeading));
+                            this.magneticLine.Y2 = visLineLengthHalf - visLineLengthHalf * Math.Cos(MathHelper.ToRadians((float)magneticHeading));
+                            this.trueLine.X2 = visLineLength - visLineLengthHalf * Math.Sin(MathHelper.ToRadians((float)trueHeading));
+                            this.trueLine.Y2 = visLineLengthHalf - visLineLengthHalf * Math.Cos(MathHelper.ToRadians((float)trueHeading));
 
                             // raw data text
                             this.compassData_xTextBlock.Text = rawMagnetometerData.X.ToString("0.##");
@@ -878,7 +878,7 @@ namespace mobileInfo
 
                 // defining the timer
                 if (dtAccelerometer_ButtonClicked.Interval != null) dtAccelerometer_ButtonClicked.Tick += new EventHandler(dtAccelerometer_Tick);
-                dtAccelerometer_ButtonClicked.Interval = TimeSpan.FromMilliseconds((double)Constants.Timers_GenericButtonTappedMS);
+                dtAccelerometer_ButtonClicked.Interval = TimeSpan.FromMilliseconds(Constants.Timers_GenericButtonTappedMS);
 
                 // if tag == 0 - the accelerometer is not running, so we start it
                 if ((string)((Button)sender).Tag == "0")
@@ -1013,7 +1013,7 @@ namespace mobileInfo
                 if (dtGyroscope_ButtonClicked.Interval != null) dtGyroscope_ButtonClicked.Tick += new EventHandler(dtGyroscope_ButtonClicked_Tick);
                 // The tap only flips the button and records the command. The sensor itself changes
                 // on the delayed tick.
-                dtGyroscope_ButtonClicked.Interval = TimeSpan.FromMilliseconds((double)Constants.Timers_GenericButtonTappedMS);
+                dtGyroscope_ButtonClicked.Interval = TimeSpan.FromMilliseconds(Constants.Timers_GenericButtonTappedMS);
 
                 // if tag == 0 - the gyroscope is not running, so we start it
                 if ((string)((Button)sender).Tag == "0")
@@ -1133,9 +1133,9 @@ namespace mobileInfo
                 // current reading
                 this.Dispatcher.BeginInvoke(() =>
                 {
-                    gyroscopeData_currentX.Text = (currentRotationRate.X).ToString("0.###");
-                    gyroscopeData_currentY.Text = (currentRotationRate.Y).ToString("0.###");
-                    gyroscopeData_currentZ.Text = (currentRotationRate.Z).ToString("0.###");
+                    gyroscopeData_currentX.Text = currentRotationRate.X.ToString("0.###");
+                    gyroscopeData_currentY.Text = currentRotationRate.Y.ToString("0.###");
+                    gyroscopeData_currentZ.Text = currentRotationRate.Z.ToString("0.###");
                 });
 
                 // cumulative data
@@ -1153,8 +1153,8 @@ namespace mobileInfo
                 this.Dispatcher.BeginInvoke(() =>
                 {
                     // coordinates of the middle
-                    double gyroX = (double)(gyroscopeData_cumulativeGrid.ActualWidth / 2);
-                    double gyroY = (double)(gyroscopeData_cumulativeGrid.ActualHeight / 2);
+                    double gyroX = gyroscopeData_cumulativeGrid.ActualWidth / 2;
+                    double gyroY = gyroscopeData_cumulativeGrid.ActualHeight / 2;
 
                     // this update the current reading vis state
                     gyroscopeData_currentXLine.X2 = gyroX + currentRotationRate.X * 100;
@@ -1162,14 +1162,14 @@ namespace mobileInfo
                     gyroscopeData_currentZLine.X2 = gyroX + currentRotationRate.Z * 100;
 
                     // this updates the cumulative data vis state
-                    gyroscopeData_cumulativeXLine.X2 = gyroX - gyroY * Math.Sin((double)gyroscope_cumulativeRotation.X);
-                    gyroscopeData_cumulativeXLine.Y2 = gyroY - gyroY * Math.Cos((double)gyroscope_cumulativeRotation.X);
+                    gyroscopeData_cumulativeXLine.X2 = gyroX - gyroY * Math.Sin(gyroscope_cumulativeRotation.X);
+                    gyroscopeData_cumulativeXLine.Y2 = gyroY - gyroY * Math.Cos(gyroscope_cumulativeRotation.X);
 
-                    gyroscopeData_cumulativeYLine.X2 = gyroX - gyroY * Math.Sin((double)gyroscope_cumulativeRotation.Y);
-                    gyroscopeData_cumulativeYLine.Y2 = gyroY - gyroY * Math.Cos((double)gyroscope_cumulativeRotation.Y);
+                    gyroscopeData_cumulativeYLine.X2 = gyroX - gyroY * Math.Sin(gyroscope_cumulativeRotation.Y);
+                    gyroscopeData_cumulativeYLine.Y2 = gyroY - gyroY * Math.Cos(gyroscope_cumulativeRotation.Y);
 
-                    gyroscopeData_cumulativeZLine.X2 = gyroX - gyroY * Math.Sin((double)gyroscope_cumulativeRotation.Z);
-                    gyroscopeData_cumulativeZLine.Y2 = gyroY - gyroY * Math.Cos((double)gyroscope_cumulativeRotation.Z);
+                    gyroscopeData_cumulativeZLine.X2 = gyroX - gyroY * Math.Sin(gyroscope_cumulativeRotation.Z);
+                    gyroscopeData_cumulativeZLine.Y2 = gyroY - gyroY * Math.Cos(gyroscope_cumulativeRotation.Z);
                 });
             }
 
@@ -1189,7 +1189,7 @@ namespace mobileInfo
 
                 // run the function
                 DispatcherTimer dtCulture = new DispatcherTimer();
-                dtCulture.Interval = TimeSpan.FromMilliseconds((double)Constants.Timers_GenericButtonTappedMS);
+                dtCulture.Interval = TimeSpan.FromMilliseconds(Constants.Timers_GenericButtonTappedMS);
                 dtCulture.Tick += new EventHandler(dtCulture_Tick);
                 dtCulture.Start();
             }
@@ -1260,7 +1260,7 @@ namespace mobileInfo
 
                 // run the function
                 DispatcherTimer dtMedia = new DispatcherTimer();
-                dtMedia.Interval = TimeSpan.FromMilliseconds((double)Constants.Timers_GenericButtonTappedMS);
+                dtMedia.Interval = TimeSpan.FromMilliseconds(Constants.Timers_GenericButtonTappedMS);
                 dtMedia.Tick += new EventHandler(dtMedia_Tick);
                 dtMedia.Start();
             }
@@ -1379,7 +1379,7 @@ namespace mobileInfo
                 }
 
                 // defining the timer
-                dtCamera_ButtonClicked.Interval = TimeSpan.FromMilliseconds((double)Constants.Timers_GenericButtonTappedMS);
+                dtCamera_ButtonClicked.Interval = TimeSpan.FromMilliseconds(Constants.Timers_GenericButtonTappedMS);
                 dtCamera_ButtonClicked.Tick += new EventHandler(dtCamera_Tick);
 
                 // if tag == 0 - the camera is not running, so we start it
