@@ -314,10 +314,10 @@ namespace mobileInfo
                             // indexing and falls into the inner catch.
                             string[] networkDataStrings = reader.ReadToEnd().Split('\n');
 
-                            TimeSpan x = pingTimerEndDT - networkData_PingTimerStartDT;
+                            TimeSpan ping = pingTimerEndDT - networkData_PingTimerStartDT;
                             // TotalSeconds is shown unrounded. For example, a 0.35 s round trip is
                             // shown as "0.35" within the ping text.
-                            network_displayData(Microsoft.Phone.Net.NetworkInformation.NetworkInterface.NetworkInterfaceType.ToString(), networkDataStrings[0], networkDataStrings[1], networkDataStrings[2], String.Format(LangResources.PanoramaItem_Network_PingSeconds, x.TotalSeconds.ToString()), DateTime.Now.ToLocalTime().ToShortDateString() + " " + DateTime.Now.ToLocalTime().ToLongTimeString());
+                            network_displayData(Microsoft.Phone.Net.NetworkInformation.NetworkInterface.NetworkInterfaceType.ToString(), networkDataStrings[0], networkDataStrings[1], networkDataStrings[2], String.Format(LangResources.PanoramaItem_Network_PingSeconds, ping.TotalSeconds.ToString()), DateTime.Now.ToLocalTime().ToShortDateString() + " " + DateTime.Now.ToLocalTime().ToLongTimeString());
                         }
                         catch { network_displayData(LangResources.PanoramaItem_Network_Unavailable, "", "", "", "", DateTime.Now.ToLocalTime().ToShortDateString() + " " + DateTime.Now.ToLocalTime().ToLongTimeString()); }
                     }
@@ -1277,9 +1277,8 @@ namespace mobileInfo
                 catch { }
                 
                 // media state
-                MediaState mediaState = MediaPlayer.State;
                 // A state other than these three leaves the previous text in place.
-                switch (mediaState)
+                switch (MediaPlayer.State)
                 {
                     case MediaState.Paused:
                         mediaData_activeSong.Text = LangResources.PanoramaItem_Media_MediaPlayer_Paused;
@@ -1300,10 +1299,10 @@ namespace mobileInfo
                     mediaData_activeSong.Text = MediaPlayer.Queue.ActiveSong + " (" + (MediaPlayer.Queue.ActiveSongIndex + 1) + " of " + MediaPlayer.Queue.Count + ")";
 
                     // songData
-                    TimeSpan? playPosition = MediaPlayer.PlayPosition;
+                    TimeSpan playPosition = MediaPlayer.PlayPosition;
                     // The position is shown without zero padding. For example, 1 minute 5 seconds
                     // shows as "0:1:5".
-                    mediaData_songData.Text = playPosition.Value.Hours.ToString() + ":" + playPosition.Value.Minutes.ToString() + ":" + playPosition.Value.Seconds.ToString();
+                    mediaData_songData.Text = playPosition.Hours.ToString() + ":" + playPosition.Minutes.ToString() + ":" + playPosition.Seconds.ToString();
                     mediaData_songData.Text += MediaPlayer.IsRepeating ? String.Format(LangResources.PanoramaItem_Media_MediaPlayer_repeated, LangResources.Application_Yes) : "";
                     mediaData_songData.Text += MediaPlayer.IsShuffled ? String.Format(LangResources.PanoramaItem_Media_MediaPlayer_suffled, LangResources.Application_Yes) : "";
                 }
